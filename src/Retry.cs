@@ -1,0 +1,17 @@
+/*@Javascript*/
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Retry : MonoBehaviour
+{
+    public virtual void OnMouseUp()
+    {
+        // Reloads the Game scene, which starts a fresh round.
+        Application.LoadLevel("Game");
+    }
+
+    public virtual void Main()
+    {
+    }
+}
