@@ -66,21 +66,13 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public float x, y, z, w;
+        System.Numerics.Quaternion q;
 
-        public Quaternion(float x, float y, float z, float w)
-        {
-            this.x = x; this.y = y; this.z = z; this.w = w;
-        }
+        public static Quaternion identity => new Quaternion { q = System.Numerics.Quaternion.Identity };
+        internal Quaternion inverse => new Quaternion { q = System.Numerics.Quaternion.Conjugate(q) };
 
-        public static Quaternion identity => new Quaternion(0, 0, 0, 1);
-        internal Quaternion inverse => new Quaternion(-x, -y, -z, w);
-
-        static Quaternion AngleAxis(float degrees, float ax, float ay, float az)
-        {
-            double half = degrees * Math.PI / 360, s = Math.Sin(half);
-            return new Quaternion((float)(ax * s), (float)(ay * s), (float)(az * s), (float)Math.Cos(half));
-        }
+        static Quaternion AngleAxis(float degrees, float ax, float ay, float az) =>
+            new Quaternion { q = System.Numerics.Quaternion.CreateFromAxisAngle(new System.Numerics.Vector3(ax, ay, az), degrees * Mathf.PI / 180) };
 
         // Turns about z, then x, then y.
         public static Quaternion Euler(float x, float y, float z) => AngleAxis(y, 0, 1, 0) * AngleAxis(x, 1, 0, 0) * AngleAxis(z, 0, 0, 1);
@@ -94,41 +86,34 @@ namespace UnityEngine
             return Euler((float)(-Math.Asin(forward.y) * 180 / Math.PI), (float)(Math.Atan2(forward.x, forward.z) * 180 / Math.PI), 0);
         }
 
-        public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
-            a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
-            a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
-            a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w,
-            a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+        public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion { q = a.q * b.q };
 
-        public static Vector3 operator *(Quaternion q, Vector3 v)
+        public static Vector3 operator *(Quaternion r, Vector3 v)
         {
-            Quaternion r = q * new Quaternion(v.x, v.y, v.z, 0) * q.inverse;
-            return new Vector3(r.x, r.y, r.z);
+            System.Numerics.Vector3 t = System.Numerics.Vector3.Transform(new System.Numerics.Vector3(v.x, v.y, v.z), r.q);
+            return new Vector3(t.X, t.Y, t.Z);
         }
     }
 
     public struct Matrix4x4
     {
-        // Column-major: index = row + 4 * column. Copied before a write, so the struct keeps value semantics.
-        float[] m;
+        System.Numerics.Matrix4x4 m;
 
+        // Column-major: index = row + 4 * column.
         public float this[int index]
         {
-            get => m == null ? 0 : m[index];
-            set
-            {
-                m = m == null ? new float[16] : (float[])m.Clone();
-                m[index] = value;
-            }
+            get => m[index % 4, index / 4];
+            set => m[index % 4, index / 4] = value;
         }
 
-        public static Matrix4x4 identity
+        public static Matrix4x4 identity => new Matrix4x4 { m = System.Numerics.Matrix4x4.Identity };
+
+        public Matrix4x4 inverse
         {
             get
             {
-                var i = new Matrix4x4();
-                for (int d = 0; d < 16; d += 5) i[d] = 1;
-                return i;
+                System.Numerics.Matrix4x4.Invert(m, out System.Numerics.Matrix4x4 i);
+                return new Matrix4x4 { m = i };
             }
         }
 
@@ -148,36 +133,6 @@ namespace UnityEngine
         {
             Vector4 v = this * (Vector4)p;
             return new Vector3(v.x, v.y, v.z);
-        }
-
-        // Gauss-Jordan elimination with partial pivoting on [this | identity].
-        public Matrix4x4 inverse
-        {
-            get
-            {
-                var a = new double[4, 8];
-                for (int r = 0; r < 4; r++)
-                {
-                    for (int c = 0; c < 4; c++) a[r, c] = this[r + 4 * c];
-                    a[r, 4 + r] = 1;
-                }
-                for (int c = 0; c < 4; c++)
-                {
-                    int p = c;
-                    for (int r = c + 1; r < 4; r++) if (Math.Abs(a[r, c]) > Math.Abs(a[p, c])) p = r;
-                    for (int k = 0; k < 8; k++) (a[c, k], a[p, k]) = (a[p, k], a[c, k]);
-                    double d = a[c, c];
-                    for (int k = 0; k < 8; k++) a[c, k] /= d;
-                    for (int r = 0; r < 4; r++)
-                    {
-                        double f = a[r, c];
-                        if (r != c) for (int k = 0; k < 8; k++) a[r, k] -= f * a[c, k];
-                    }
-                }
-                var inv = new Matrix4x4();
-                for (int r = 0; r < 4; r++) for (int c = 0; c < 4; c++) inv[r + 4 * c] = (float)a[r, 4 + c];
-                return inv;
-            }
         }
     }
 
