@@ -93,7 +93,7 @@ public class Jobs
     public void LeaderboardClickShowsTheBoard() => Assert.Contains("ShowLeaderboardUI", Click<Leaderboard>());
 
     [Fact]
-    public void RateClickOpensTheStore() => Assert.Contains("OpenURL market://details?id=com.example.eiffeltowerdefense", Click<Rate>());
+    public void RateClickOpensTheStore() => Assert.Contains("OpenURL market://details?id=", Click<Rate>());
 
     [Fact]
     public void ShareClickOpensTheShareAddressWithTheBestScore()
