@@ -58,6 +58,7 @@ namespace UnityEngine
             foreach (GameObject g in live) Send(g, "LateUpdate");
             foreach (GameObject g in live.Where(g => g.camera != null)) Send(g, "OnPreCull");
             Input.buttonDown = false;
+            // A little slack, as frame times summed in floats fall just short of the due time.
             foreach (var d in destroys.Where(d => d.at <= time + 1e-4f).ToArray())
             {
                 destroys.Remove(d);
