@@ -73,8 +73,9 @@ static class Program
 
         GameObject turret = Button("Turret", 0);
         turret.tag = "Player";
-        new GameObject("PositionBullet").transform.parent = turret.transform;
-        turret.transform.Find("PositionBullet").position = Vector3.forward;
+        var muzzle = new GameObject("PositionBullet");
+        muzzle.transform.parent = turret.transform;
+        muzzle.transform.position = Vector3.forward;
         main gun = turret.AddComponent<main>();
         gun.bullet = Prefab("Bullet", 1);
         gun.bullet.collider.size = new Vector3(0.3f, 0.3f, 0.3f);
