@@ -50,8 +50,9 @@ public class main : MonoBehaviour
         transform.rotation = Quaternion.LookRotation(directionToLook);
         lastShootCount += 1.0f * Time.deltaTime;
 
-        // No shots while an object named GameOverTimer exists.
-        if (Input.GetMouseButtonDown(0) && GameObject.Find("GameOverTimer") == null)
+        // No shots while an object named GameOverTimer exists, nor within reloadSpeed seconds of
+        // the last shot.
+        if (Input.GetMouseButtonDown(0) && GameObject.Find("GameOverTimer") == null && lastShootCount - lastShoot >= reloadSpeed)
         {
             lastShoot = lastShootCount;
             GameObject newBullet = (GameObject) Instantiate(bullet, positionBullet.position, transform.rotation);

@@ -167,6 +167,7 @@ public class Jobs
         gun.explodeParticle = Engine.Prefab("Flash");
         foreach (Color colour in new[] { new Color(0, 0, 1), new Color(1, 1, 1), new Color(1, 0, 0), new Color(0, 0, 1) })
         {
+            Run(gun.reloadSpeed);
             Engine.Press();
             Engine.Step(Frame);
             GameObject shot = Engine.scene.Last(g => g.name == "Bullet");
@@ -174,11 +175,14 @@ public class Jobs
             Assert.Equal(colour, shot.renderer.material.color);
             Near(new Vector3(1, 0, 0), shot.transform.position);
         }
-        GameObject first = Engine.scene.First(g => g.name == "Bullet"), flash = GameObject.Find("Flash");
+        GameObject last = Engine.scene.Last(g => g.name == "Bullet"), flash = Engine.scene.Last(g => g.name == "Flash");
+        Engine.Press();
+        Engine.Step(Frame);
+        Assert.Same(last, Engine.scene.Last(g => g.name == "Bullet"));
         Run(0.4f);
-        Assert.True(first && flash);
+        Assert.True(last && flash);
         Run(0.1f);
-        Assert.False(first || flash);
+        Assert.False(last || flash);
         Run(0.1f);
         new GameObject("GameOverTimer");
         Engine.Press();
