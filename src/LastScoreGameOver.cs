@@ -152,6 +152,10 @@ public class RandomUfo : MonoBehaviour {
 				ufo3.gameObject.collider.enabled = false;
 				ufo3.rigidbody.AddForce(trans3.forward*ufoSpeed*Time.deltaTime);
 				Destroy(ufo3, 4);
+				Destroy(trans.gameObject);
+				Destroy(trans2.gameObject);
+				Destroy(trans3.gameObject);
+				Destroy(trans4.gameObject);
 			}
 			
 	}

@@ -123,6 +123,7 @@ public class Jobs
         Run(1);
         GameObject[] pair = Engine.scene.Where(g => g.name == "U").ToArray();
         Assert.Equal(2, pair.Length);
+        Assert.Equal(5, Engine.scene.Count());
         Near(new Vector3(1.5f, 0, 0), pair[0].transform.position - pair[1].transform.position);
         Assert.Equal(5, pair[0].transform.position.z, 3);
         Assert.All(pair, u => Assert.False(u.collider.enabled));
