@@ -148,6 +148,7 @@ public class ufo_actions : MonoBehaviour
 			gameObject.rigidbody.AddForce(transform.forward * (float)realUfoSpeed * Time.deltaTime);
 			UnityEngine.Object.Destroy(gameObject2, 1f);
 			UnityEngine.Object.Destroy(gameObject, 5f);
+			UnityEngine.Object.Destroy(transform.gameObject);
 		}
 	}
 }
