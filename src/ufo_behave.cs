@@ -36,9 +36,9 @@ public class ufo_behave : MonoBehaviour
             Debug.Log("GameOver");
             AudioSource.PlayClipAtPoint(bigSound, transform.position);
             GameObject deadCubeExplode = (GameObject) Instantiate(explodeParticle, collision.gameObject.transform.position, collision.gameObject.transform.rotation);
-            ((GUIText) score.GetComponent(typeof(GUIText))).enabled = false;
             if (score)
             {
+                ((GUIText) score.GetComponent(typeof(GUIText))).enabled = false;
                 // GetInt returns 0 when no best is stored, so the first positive score becomes the
                 // best.
                 var savedScore = PlayerPrefs.GetInt("BestScore");
