@@ -38,117 +38,97 @@ public class ufo_actions : MonoBehaviour
 
 	public virtual void Start()
 	{
-		float num = 4.3f;
 		positionStart1 = transform.Find("start1");
 		positionStart2 = transform.Find("start2");
 		positionStart3 = transform.Find("start3");
 		positionStart4 = transform.Find("start4");
 		if (Application.platform == RuntimePlatform.Android && !Application.isEditor)
 		{
-			realUfoSpeed = (int)num;
+			realUfoSpeed = (int)4.3f;
 		}
 	}
 
 	public virtual void Update()
 	{
 		lastAppearCount += Time.deltaTime;
-		if (!(lastAppearCount - lastAppear < appearSpeed))
+		if (lastAppearCount - lastAppear >= appearSpeed)
 		{
 			lastAppear = lastAppearCount;
-			Transform transform = new GameObject().transform;
-			int num = UnityEngine.Random.Range(0, 4);
-			if (num == lastChoice)
+			Transform spawnPoint = new GameObject().transform;
+			int choice = UnityEngine.Random.Range(0, 4);
+			if (choice == lastChoice)
 			{
-				num = lastChoice + 1;
-				if (num > 3)
+				choice = lastChoice + 1;
+				if (choice > 3)
 				{
-					num = 0;
+					choice = 0;
 				}
 			}
-			lastChoice = num;
-			int num2 = num;
-			float num3;
-			float num4;
-			GameObject gameObject;
-			GameObject gameObject2;
-			if (num2 == 0)
+			lastChoice = choice;
+			if (choice == 0)
 			{
-				float x = positionStart1.position.x;
-				Vector3 position = transform.position;
-				position.x = x;
-				transform.position = position;
-				float y = positionStart1.position.y;
-				Vector3 position2 = transform.position;
-				position2.y = y;
-				transform.position = position2;
-				float z = positionStart1.position.z;
-				Vector3 position3 = transform.position;
-				position3.z = z;
-				transform.position = position3;
+				Vector3 position = spawnPoint.position;
+				position.x = positionStart1.position.x;
+				spawnPoint.position = position;
+				position = spawnPoint.position;
+				position.y = positionStart1.position.y;
+				spawnPoint.position = position;
+				position = spawnPoint.position;
+				position.z = positionStart1.position.z;
+				spawnPoint.position = position;
 			}
-			else if (num2 == 1)
+			else if (choice == 1)
 			{
-				float x2 = positionStart2.position.x;
-				Vector3 position4 = transform.position;
-				position4.x = x2;
-				transform.position = position4;
-				float y2 = positionStart2.position.y;
-				Vector3 position5 = transform.position;
-				position5.y = y2;
-				transform.position = position5;
-				float z2 = positionStart2.position.z;
-				Vector3 position6 = transform.position;
-				position6.z = z2;
-				transform.position = position6;
+				Vector3 position = spawnPoint.position;
+				position.x = positionStart2.position.x;
+				spawnPoint.position = position;
+				position = spawnPoint.position;
+				position.y = positionStart2.position.y;
+				spawnPoint.position = position;
+				position = spawnPoint.position;
+				position.z = positionStart2.position.z;
+				spawnPoint.position = position;
 			}
-			else if (num2 == 2)
+			else if (choice == 2)
 			{
-				float x3 = positionStart3.position.x;
-				Vector3 position7 = transform.position;
-				position7.x = x3;
-				transform.position = position7;
-				float y3 = positionStart3.position.y;
-				Vector3 position8 = transform.position;
-				position8.y = y3;
-				transform.position = position8;
-				float z3 = positionStart3.position.z;
-				Vector3 position9 = transform.position;
-				position9.z = z3;
-				transform.position = position9;
+				Vector3 position = spawnPoint.position;
+				position.x = positionStart3.position.x;
+				spawnPoint.position = position;
+				position = spawnPoint.position;
+				position.y = positionStart3.position.y;
+				spawnPoint.position = position;
+				position = spawnPoint.position;
+				position.z = positionStart3.position.z;
+				spawnPoint.position = position;
 			}
 			else
 			{
-				float x4 = positionStart4.position.x;
-				Vector3 position10 = transform.position;
-				position10.x = x4;
-				transform.position = position10;
-				float y4 = positionStart4.position.y;
-				Vector3 position11 = transform.position;
-				position11.y = y4;
-				transform.position = position11;
-				float z4 = positionStart4.position.z;
-				Vector3 position12 = transform.position;
-				position12.z = z4;
-				transform.position = position12;
+				Vector3 position = spawnPoint.position;
+				position.x = positionStart4.position.x;
+				spawnPoint.position = position;
+				position = spawnPoint.position;
+				position.y = positionStart4.position.y;
+				spawnPoint.position = position;
+				position = spawnPoint.position;
+				position.z = positionStart4.position.z;
+				spawnPoint.position = position;
 			}
-			num3 = UnityEngine.Random.Range(0f, offsetPosition);
-			num4 = UnityEngine.Random.Range(0f, offsetPosition);
-			float x5 = transform.position.x + num3;
-			Vector3 position13 = transform.position;
-			position13.x = x5;
-			transform.position = position13;
-			float z5 = transform.position.z + num4;
-			Vector3 position14 = transform.position;
-			position14.z = z5;
-			transform.position = position14;
-			directionToLook = target.transform.position - transform.position;
-			transform.rotation = Quaternion.LookRotation(directionToLook);
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(ufo, transform.position, transform.rotation);
-			gameObject2 = (GameObject)UnityEngine.Object.Instantiate(appearParticle, transform.position, Quaternion.identity);
-			gameObject.rigidbody.AddForce(transform.forward * (float)realUfoSpeed * Time.deltaTime);
-			UnityEngine.Object.Destroy(gameObject2, 1f);
-			UnityEngine.Object.Destroy(gameObject, 5f);
-			UnityEngine.Object.Destroy(transform.gameObject);
+			float offsetX = UnityEngine.Random.Range(0f, offsetPosition);
+			float offsetZ = UnityEngine.Random.Range(0f, offsetPosition);
+			Vector3 offsetPoint = spawnPoint.position;
+			offsetPoint.x = spawnPoint.position.x + offsetX;
+			spawnPoint.position = offsetPoint;
+			offsetPoint = spawnPoint.position;
+			offsetPoint.z = spawnPoint.position.z + offsetZ;
+			spawnPoint.position = offsetPoint;
+			directionToLook = target.transform.position - spawnPoint.position;
+			spawnPoint.rotation = Quaternion.LookRotation(directionToLook);
+			GameObject newUfo = (GameObject)Instantiate(ufo, spawnPoint.position, spawnPoint.rotation);
+			GameObject particle = (GameObject)Instantiate(appearParticle, spawnPoint.position, Quaternion.identity);
+			newUfo.rigidbody.AddForce(spawnPoint.forward * realUfoSpeed * Time.deltaTime);
+			Destroy(particle, 1f);
+			Destroy(newUfo, 5f);
+			Destroy(spawnPoint.gameObject);
 		}
 	}
 }
