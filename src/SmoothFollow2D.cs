@@ -23,17 +23,13 @@ public class SmoothFollow2D : MonoBehaviour
     {
         // X and y are damped separately and written back one at a time; z is never changed.
         var newX = Mathf.SmoothDamp(thisTransform.position.x, target.position.x, ref velocity.x, smoothTime);
-        Vector3 vector = thisTransform.position;
-        var newX1 = newX;
-        vector.x = newX1;
-        Vector3 vector1 = vector;
-        thisTransform.position = vector1;
+        Vector3 position = thisTransform.position;
+        position.x = newX;
+        thisTransform.position = position;
         var newY = Mathf.SmoothDamp(thisTransform.position.y, target.position.y, ref velocity.y, smoothTime);
-        Vector3 vector2 = thisTransform.position;
-        var newY1 = newY;
-        vector2.y = newY1;
-        Vector3 vector3 = vector2;
-        thisTransform.position = vector3;
+        position = thisTransform.position;
+        position.y = newY;
+        thisTransform.position = position;
     }
 
     public virtual void Main()
