@@ -102,7 +102,7 @@ public class RandomUfo : MonoBehaviour {
 			pos = trans.position;
 			pos.z = start.transform.position.z;
 			trans.position = pos;
-			trans2 = new GameObject().transform as Transform;
+			trans2 = new GameObject().transform;
 			pos = trans2.position;
 			pos.x = target.transform.position.x;
 			trans2.position = pos;
@@ -113,7 +113,7 @@ public class RandomUfo : MonoBehaviour {
 			pos.z = target.transform.position.z;
 			trans2.position = pos;
 			
-			trans3 = new GameObject().transform as Transform;
+			trans3 = new GameObject().transform;
 			pos = trans3.position;
 			pos.x = start.transform.position.x;
 			trans3.position = pos;
@@ -123,7 +123,7 @@ public class RandomUfo : MonoBehaviour {
 			pos = trans3.position;
 			pos.z = start.transform.position.z;
 			trans3.position = pos;
-			trans4 = new GameObject().transform as Transform;
+			trans4 = new GameObject().transform;
 			pos = trans4.position;
 			pos.x = target.transform.position.x;
 			trans4.position = pos;
