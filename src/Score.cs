@@ -1,7 +1,6 @@
 /*@Javascript*/
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class Score : MonoBehaviour
@@ -15,7 +14,7 @@ public class Score : MonoBehaviour
     public virtual void Update()
     {
         // Redrawn every frame, so a change to scoreval shows on the next frame.
-        this.gameObject.guiText.text = RuntimeServices.op_Addition("Score ", scoreval);
+        this.gameObject.guiText.text = "Score " + scoreval;
     }
 
     public virtual void Main()

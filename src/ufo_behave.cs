@@ -1,7 +1,6 @@
 /*@Javascript*/
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class ufo_behave : MonoBehaviour
@@ -29,7 +28,7 @@ public class ufo_behave : MonoBehaviour
     /// </summary>
     public virtual void OnCollisionEnter(Collision collision)
     {
-        Debug.Log(RuntimeServices.op_Addition("Collision ", collision.gameObject.tag));
+        Debug.Log("Collision " + collision.gameObject.tag);
         var secondPlayer = collision.gameObject.tag == "Player";
         if (secondPlayer)
         {
