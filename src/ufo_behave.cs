@@ -29,8 +29,8 @@ public class ufo_behave : MonoBehaviour
     public virtual void OnCollisionEnter(Collision collision)
     {
         Debug.Log("Collision " + collision.gameObject.tag);
-        var secondPlayer = collision.gameObject.tag == "Player";
-        if (secondPlayer)
+        var hitPlayer = collision.gameObject.tag == "Player";
+        if (hitPlayer)
         {
             Debug.Log("GameOver");
             AudioSource.PlayClipAtPoint(bigSound, transform.position);
